@@ -1,0 +1,18 @@
+using UnityEngine;
+using GoogleMobileAds.Api;
+using TMPro;
+
+public class PlayMade : MonoBehaviour
+{
+
+    private void Awake()
+    {
+         MobileAds.Initialize(initStatus => { });
+    }
+    void Update()
+    {
+
+    }
+
+    
+}
