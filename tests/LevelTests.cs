@@ -91,14 +91,17 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void QuestIsNotWonBelowItsScore()
+    public void QuestProgressFollowsTheScoreEveryFiveSeconds()
     {
         Open("Level1");
         Tap("Spawnner.SpawnButton");
-        Wait(6);
+        Wait(5);
         Assert.Equal(50, Get<Quest>("Quest").Progessar);
         Assert.False(Shown("WinPanel"));
         Assert.Equal(1, Time.timeScale);
+        for (int i = 0; i < 5; i++) Tap("Spawnner.SpawnButton");
+        Wait(5);
+        Assert.True(Shown("WinPanel"));
     }
 
     [Fact]
