@@ -54,7 +54,7 @@ public static class Program
             shown.Clear();
             Console.WriteLine($"== {Engine.Scene} ==");
         }
-        var boxes = Engine.Objects.Where(o => o.CompareTag("contanner")).ToList();
+        var boxes = Scenes.Containers();
         var now = Engine.Objects.Except(boxes).ToDictionary(o => (object)o, Describe);
         int sounds = Engine.Objects.Sum(o => o.GetComponent<AudioSource>()?.plays ?? 0);
         if (boxes.Count > 0) now["containers"] = boxes.Count.ToString();

@@ -29,6 +29,8 @@ public static class Scenes
 
     public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(o => o.name == name);
 
+    public static List<GameObject> Containers() => Engine.Objects.Where(o => o.CompareTag("contanner")).ToList();
+
     // A tap on the button wired to "Component.Method"; a hidden or locked button does nothing.
     public static void Tap(string command)
     {
@@ -43,7 +45,7 @@ public static class Scenes
 
     static void Drop(bool land)
     {
-        var boxes = Engine.Objects.Where(o => o.CompareTag("contanner")).ToList();
+        var boxes = Containers();
         if (boxes.Count < (land ? 2 : 1)) Console.WriteLine(land ? "no container below the newest" : "no container");
         else Engine.Touch(land ? boxes[^2] : Find("FailPort"), boxes[^1].GetComponent<Collider>());
     }

@@ -17,7 +17,7 @@ public class LevelTests : Play
         Engine.Frame();
         Assert.Equal(100, spawnner.score);
         Assert.Equal("Score{ 100 }", spawnner.Score.text);
-        Assert.Equal(2, Containers.Length);
+        Assert.Equal(2, Containers.Count);
         Assert.Equal(spawnner.SpawnLocation.position, Containers[1].transform.position);
         Assert.Equal(4, spawnner.Holder.transform.position.y);
         Assert.Equal(spawnner.Holder.transform.position, spawnner.LR.positions[1]);
@@ -28,7 +28,7 @@ public class LevelTests : Play
         Engine.Press(KeyCode.Space);
         Tap("Spawnner.SpawnButton");
         Assert.Equal(100, spawnner.score);
-        Assert.Equal(2, Containers.Length);
+        Assert.Equal(2, Containers.Count);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-using System.Linq;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityHost;
 using Xunit;
@@ -35,5 +35,5 @@ public abstract class Play
 
     protected static T Get<T>(string name) => Scenes.Find(name).GetComponent<T>();
     protected static bool Shown(string name) => Scenes.Find(name).activeSelf;
-    protected static GameObject[] Containers => Engine.Objects.Where(o => o.CompareTag("contanner")).ToArray();
+    protected static List<GameObject> Containers => Scenes.Containers();
 }
