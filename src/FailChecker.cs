@@ -19,7 +19,7 @@ public Quest quest;
     // Update is called once per frame
     void Update()
     {
-        if (ControlPanel)
+        if (ControlPanel.activeSelf)
         {
             if (Input.GetKeyDown(Retry))
             {

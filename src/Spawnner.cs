@@ -35,7 +35,7 @@ shake = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Shake>();
         // Update is called once per frame
         void Update()
     {
-Score.text = score.ToString("Score{ 0 }");
+Score.text = score.ToString("Score: 0");
    Application.targetFrameRate = 60;
    
   LR.SetPosition(0, transform.position );

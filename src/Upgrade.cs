@@ -4,7 +4,7 @@
  * stability and saves them. LateUpdate reads States each frame to colour finished upgrade images
  * green and show only the next tier's button, and while an UP flag is set it shows the countdown
  * and locks the select button. Coin, score, stability and States are kept in PlayerPrefs under
- * "coin", "score", "sty" and "state", and coin is also saved on a timer.
+ * "coin", "score", "sty" and "state", and coin is also saved on a timer while no tier runs.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -98,8 +98,8 @@ public class Upgrade : MonoBehaviour
         }
         else
         {
-            // New game: only the first tier's button is shown and starting stats are set; nothing
-            // is written to PlayerPrefs here.
+            // New game: only the first tier's button is shown and starting stats are set, keeping
+            // coins saved before any tier finished; nothing is written to PlayerPrefs here.
             Button1.SetActive(true);
             Button2.SetActive(false);
             Button3.SetActive(false);
@@ -108,14 +108,16 @@ public class Upgrade : MonoBehaviour
             score = 50f;
             stability = 70f;
             coin = 30;
+            if (PlayerPrefs.HasKey("coin")) coin = PlayerPrefs.GetInt("coin");
            
         }
         // Coins are saved every 20 seconds starting 10 seconds in, for new and returning players
-        // alike.
+        // alike, except while a tier runs, so that a paid tier is saved only with its result.
         InvokeRepeating("savecoin",10f,20f);
     }
     public void savecoin()
     {
+        if (UP1 || UP2 || UP3 || UP4 || UP5) return;
         PlayerPrefs.SetInt("coin",coin);
         print("saved");
     }
@@ -263,7 +265,7 @@ public class Upgrade : MonoBehaviour
 
     /// <summary>
     /// Button handler for tier 1: with at least 30 coins it pays them, marks the tier running,
-    /// starts the countdown and Leveling1, and saves the new coin total at once; with fewer coins
+    /// starts the countdown and Leveling1, which saves the new coin total; with fewer coins
     /// nothing happens.
     /// </summary>
     public void Grade1()
@@ -275,7 +277,6 @@ public class Upgrade : MonoBehaviour
             UPGRADETIME=Time1;
             ButtonNO1.interactable = false;
             StartCoroutine(Leveling1());
-            PlayerPrefs.SetInt("coin",coin);
             
         }
     }
@@ -291,7 +292,6 @@ public class Upgrade : MonoBehaviour
             UP2 = true;
             UPGRADETIME = Time2;
             ButtonNO2.interactable = false;
-            PlayerPrefs.SetInt("coin", coin);
             StartCoroutine(Leveling2());
         }
     }
@@ -306,7 +306,6 @@ public class Upgrade : MonoBehaviour
             UP3 = true;
             UPGRADETIME = Time3;
             ButtonNO3.interactable = false;
-            PlayerPrefs.SetInt("coin", coin);
             StartCoroutine(Leveling3());
         }
     }
@@ -321,7 +320,6 @@ public class Upgrade : MonoBehaviour
             UP4 = true;
             UPGRADETIME = Time4;
             ButtonNO4.interactable = false;
-            PlayerPrefs.SetInt("coin", coin);
             StartCoroutine(Leveling4());
         }
     }
@@ -336,15 +334,14 @@ public class Upgrade : MonoBehaviour
             UP5 = true;
             UPGRADETIME = Time5;
             ButtonNO.interactable = false;
-            PlayerPrefs.SetInt("coin", coin);
             StartCoroutine(Leveling5());
         }
     }
 
     /// <summary>
     /// Waits Time1 seconds of scaled game time, then records tier 1 as done, switches the shown
-    /// button to tier 2, applies the stat changes, clears UP1 and saves score, stability and state;
-    /// coin is not saved here.
+    /// button to tier 2, applies the stat changes, clears UP1 and saves coin, score, stability and
+    /// state.
     /// </summary>
     IEnumerator Leveling1()
     {
@@ -360,6 +357,7 @@ public class Upgrade : MonoBehaviour
         score += 20f;
         stability -= 3f;
         UP1 = false;
+        PlayerPrefs.SetInt("coin", coin);
         PlayerPrefs.SetFloat("sty", stability);
         PlayerPrefs.SetFloat("score", score);
         PlayerPrefs.SetFloat("state", States);
@@ -383,6 +381,7 @@ public class Upgrade : MonoBehaviour
         score += 50f;
         stability -= 4f;
         UP2=false;
+        PlayerPrefs.SetInt("coin", coin);
         PlayerPrefs.SetFloat("sty", stability);
         PlayerPrefs.SetFloat("score",score);
         PlayerPrefs.SetFloat("state", States);
@@ -405,6 +404,7 @@ public class Upgrade : MonoBehaviour
         score += 70f;
         stability -= 6f;
         UP3 = false;
+        PlayerPrefs.SetInt("coin", coin);
         PlayerPrefs.SetFloat("sty", stability);
         PlayerPrefs.SetFloat("score", score);
         PlayerPrefs.SetFloat("state", States);
@@ -428,6 +428,7 @@ public class Upgrade : MonoBehaviour
         score += 120f;
         stability -= 10f;
         UP4 = false;
+        PlayerPrefs.SetInt("coin", coin);
         PlayerPrefs.SetFloat("sty", stability);
         PlayerPrefs.SetFloat("score", score);
         PlayerPrefs.SetFloat("state", States);
@@ -452,6 +453,7 @@ public class Upgrade : MonoBehaviour
          score += 200;
         stability -= 15;
         UP5 = false;
+        PlayerPrefs.SetInt("coin", coin);
         PlayerPrefs.SetFloat("sty", stability);
         PlayerPrefs.SetFloat("score", score);
         PlayerPrefs.SetFloat("state", States);

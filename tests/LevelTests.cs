@@ -16,7 +16,7 @@ public class LevelTests : Play
         Tap("Spawnner.SpawnButton");
         Engine.Frame();
         Assert.Equal(100, spawnner.score);
-        Assert.Equal("Score{ 100 }", spawnner.Score.text);
+        Assert.Equal("Score: 100", spawnner.Score.text);
         Assert.Equal(2, Containers.Count);
         Assert.Equal(spawnner.SpawnLocation.position, Containers[1].transform.position);
         Assert.Equal(4, spawnner.Holder.transform.position.y);
@@ -59,6 +59,10 @@ public class LevelTests : Play
         Tap("FailChecker.Level1");
         Assert.Equal("Level3", Engine.Scene);
         Assert.Equal(1, Time.timeScale);
+        Engine.Frame();
+        Tap("Spawnner.SpawnButton");
+        Scenes.Fall();
+        Engine.Frame();
         Engine.Press(KeyCode.R);
         Engine.Frame();
         Assert.Equal("Tranning", Engine.Scene);

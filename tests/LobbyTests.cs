@@ -60,6 +60,11 @@ public class LobbyTests : Play
         Wait(1);
         Assert.Equal((120, 70, 67, 100), (up.coin, up.score, up.stability, up.States));
         Assert.True(Shown("Button2"));
+
+        Tap("Upgrade.Grade2");
+        Open("Lobby");
+        Wait(1);
+        Assert.Equal((120, 100), (Get<Upgrade>("Upgrade").coin, Get<Upgrade>("Upgrade").States));
     }
 
     [Fact]
@@ -93,6 +98,8 @@ public class LobbyTests : Play
         Assert.Equal(coin + 15, up.coin);
         Wait(10);
         Assert.Equal(coin + 15, PlayerPrefs.GetInt("coin"));
+        Open("Lobby");
+        Assert.Equal(coin + 15, Get<Upgrade>("Upgrade").coin);
     }
 
     [Fact]
