@@ -63,8 +63,9 @@ public class LobbyTests : Play
 
         Tap("Upgrade.Grade2");
         Open("Lobby");
+        up = Get<Upgrade>("Upgrade");
         Wait(1);
-        Assert.Equal((120, 100), (Get<Upgrade>("Upgrade").coin, Get<Upgrade>("Upgrade").States));
+        Assert.Equal((120, 100), (up.coin, up.States));
     }
 
     [Fact]
