@@ -7,12 +7,12 @@ public class Trigger : MonoBehaviour
     Shake  shake;
     // Start is called before the first frame update
 public BoxCollider box;
-    AudioSource Ad;
+    AudioSource audioSource;
 
     void Start()
     {
         shake = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Shake>();
-                Ad = GetComponent<AudioSource>();
+                audioSource = GetComponent<AudioSource>();
     }
 
     // Update is called once per frame
@@ -27,7 +27,7 @@ public BoxCollider box;
         shake.ShakeCam();
 
         StartCoroutine(Untrigger());
-        Ad.Play();
+        audioSource.Play();
         Handheld.Vibrate();
       
     }
