@@ -50,7 +50,7 @@ Time.timeScale = .2f;
     }
  public void Level1()
     {
-        SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 
         Time.timeScale = 1f;
                 Application.targetFrameRate = 60;
